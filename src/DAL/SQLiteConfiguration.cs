@@ -1,4 +1,6 @@
+using System.Data.Common;
 using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
 using System.Data.SQLite;
 using System.Data.SQLite.EF6;
 
@@ -15,7 +17,19 @@ namespace GarleRel.DAL
             SetProviderFactory("System.Data.SQLite", SQLiteFactory.Instance);
             SetProviderFactory("System.Data.SQLite.EF6", SQLiteProviderFactory.Instance);
             SetProviderServices("System.Data.SQLite", (System.Data.Entity.Core.Common.DbProviderServices)System.Data.SQLite.EF6.SQLiteProviderFactory.Instance.GetService(typeof(System.Data.Entity.Core.Common.DbProviderServices)));
+            // On Mono an SQLiteConnection names no provider factory of its own.
+            SetProviderFactoryResolver(new SQLiteProviderFactoryResolver());
+            // The database ships ready-made; EF neither creates nor checks it.
+            SetDatabaseInitializer<GarleRelContext>(null);
 
+        }
+
+        private class SQLiteProviderFactoryResolver : IDbProviderFactoryResolver
+        {
+            public DbProviderFactory ResolveProviderFactory(DbConnection connection)
+            {
+                return connection is SQLiteConnection ? SQLiteFactory.Instance : DbProviderFactories.GetFactory(connection);
+            }
         }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace GarleRel.Helpers
@@ -20,5 +22,22 @@ namespace GarleRel.Helpers
         RealTime,
         SleepMode,
         TimeScheduleMode
+    }
+
+    /// <summary>
+    /// Milliseconds since the user's last keyboard or mouse input.
+    /// </summary>
+    public static class IdleTimeFinder
+    {
+        [DllImport("user32.dll")]
+        private static extern bool GetLastInputInfo(ref LASTINPUTINFO plii);
+
+        public static uint GetUserInactiveTime()
+        {
+            LASTINPUTINFO lastInput = new LASTINPUTINFO();
+            lastInput.cbSize = (uint)Marshal.SizeOf(lastInput);
+            GetLastInputInfo(ref lastInput);
+            return (uint)Environment.TickCount - lastInput.dwTime;
+        }
     }
 }

@@ -947,8 +947,16 @@ namespace GarleRel.Helpers
                 if (dtStart > dtEnd)
                 {
                     // An end earlier than the start means the window runs past midnight, e.g.
-                    // 22:00 to 06:00 ends at 06:00 the next day.
-                    dtEnd = DateTime.Now.Date.AddDays(1).AddHours(end.Hour).AddMinutes(end.Minute);
+                    // 22:00 to 06:00: before 06:00 it began at 22:00 the day before, else it
+                    // ends at 06:00 the next day.
+                    if (DateTime.Now < dtEnd)
+                    {
+                        dtStart = dtStart.AddDays(-1);
+                    }
+                    else
+                    {
+                        dtEnd = DateTime.Now.Date.AddDays(1).AddHours(end.Hour).AddMinutes(end.Minute);
+                    }
                 }
                 // Both ends are exclusive, so the window is closed at exactly its start or end
                 // minute.

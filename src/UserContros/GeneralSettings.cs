@@ -125,7 +125,7 @@ namespace GarleRel.UserContros
             {
                 if (MessageBox.Show("Do you really want to remove this folder from the list of Magic Folders?", "Delete Confirmation", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
-                    object id = dgv["id", e.RowIndex].Value;
+                    object id = dgv["Id", e.RowIndex].Value;
                     object folderName = dgv["colFolder", e.RowIndex].Value;
 
                     // The stored row is deleted first. Only then is the grid row removed directly,
@@ -140,7 +140,7 @@ namespace GarleRel.UserContros
 
             if (e.ColumnIndex == this.chkSubFolders.Index)
             {
-                object id = dgv["id", e.RowIndex].Value;
+                object id = dgv["Id", e.RowIndex].Value;
                 // Convert.ToBoolean turns a null cell value into false, so an unset check box
                 // counts as "no subfolders".
                 var val = Convert.ToBoolean(dgv.Rows[e.RowIndex].Cells[this.chkSubFolders.Index].Value);
