@@ -142,8 +142,9 @@ namespace GarleRel.UserContros
             {
                 object id = dgv["Id", e.RowIndex].Value;
                 // Convert.ToBoolean turns a null cell value into false, so an unset check box
-                // counts as "no subfolders".
-                var val = Convert.ToBoolean(dgv.Rows[e.RowIndex].Cells[this.chkSubFolders.Index].Value);
+                // counts as "no subfolders". The edited value is read, since Mono raises this
+                // event before the toggled check box counts as dirty.
+                var val = Convert.ToBoolean(dgv.Rows[e.RowIndex].Cells[this.chkSubFolders.Index].EditedFormattedValue);
 
                 folder.UpdateRow((int)id, val);
 

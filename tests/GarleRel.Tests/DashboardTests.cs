@@ -24,6 +24,14 @@ namespace GarleRel.Tests
             return Get<DataGridView>(dashboard, "dgFolderList");
         }
 
+        // A click on a cell's content as the grid handles it: the check box toggles, then the
+        // event is raised.
+        private static void ClickCell(DataGridView grid, int column)
+        {
+            grid.CurrentCell = grid.Rows[0].Cells[column];
+            typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, 0) });
+        }
+
         private static void AddFolder(string path)
         {
             Directory.CreateDirectory(path);
@@ -75,13 +83,12 @@ namespace GarleRel.Tests
             DataGridView grid = Grid(dashboard);
             int subFolders = grid.Columns["chkSubFolders"].Index;
 
-            grid.Rows[0].Cells[subFolders].Value = true;
-            Raise(dashboard, "dgFolderList_CellContentClick", grid, new DataGridViewCellEventArgs(subFolders, 0));
+            ClickCell(grid, subFolders);
             Assert.True(new Folder().GetAllNotDeletedRows().Single(f => f.FolderName == Magic).SubFolders);
 
             using (AnswerDialogs(form => form.DialogResult = DialogResult.OK))
             {
-                Raise(dashboard, "dgFolderList_CellContentClick", grid, new DataGridViewCellEventArgs(grid.Columns["colDelete"].Index, 0));
+                ClickCell(grid, grid.Columns["colDelete"].Index);
             }
             Assert.Equal(new[] { Path.Combine(Root, "other") }, new Folder().GetAllNotDeletedRows().Select(f => f.FolderName));
             Assert.Equal(1, grid.Rows.Count);
