@@ -567,6 +567,20 @@ namespace GarleRel.Helpers
             }
         }
 
+        // Opens a file, folder or web page with the desktop's program for it. Mono cannot
+        // shell-execute a document or address on Linux, so there xdg-open is started directly.
+        public static void OpenWithDefaultProgram(string target)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start("xdg-open", "\"" + target + "\"");
+            }
+            else
+            {
+                Process.Start(target);
+            }
+        }
+
         // Helper function to show messagebox
         public static void showMessagebox(string message)
         {

@@ -276,7 +276,7 @@ namespace GarleRel.UserContros
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("https://www.vendor.example/?source=OCRsoftware");
+            helper.OpenWithDefaultProgram("https://www.vendor.example/?source=OCRsoftware");
         }
 
         private void ClearHistory_Click(object sender, EventArgs e)
@@ -304,7 +304,7 @@ namespace GarleRel.UserContros
             string reportPath = helper.writeFailedReport();
             if (!string.IsNullOrEmpty(reportPath))
             {
-                System.Diagnostics.Process.Start(reportPath);
+                helper.OpenWithDefaultProgram(reportPath);
             } else
             {
                 helper.ShowNotifyIcon("Failed to generate the report");
@@ -321,11 +321,11 @@ namespace GarleRel.UserContros
             // notifications below are shown.
             if (Directory.Exists(logPath))
             {
-                System.Diagnostics.Process.Start(logPath);
+                helper.OpenWithDefaultProgram(logPath);
             }
             if (File.Exists(logFile))
             {
-                System.Diagnostics.Process.Start(logFile);
+                helper.OpenWithDefaultProgram(logFile);
             }
 
             if (!Directory.Exists(logPath))
@@ -344,7 +344,7 @@ namespace GarleRel.UserContros
             string reportPath = helper.writeOCRHistoryReport();
             if (!string.IsNullOrEmpty(reportPath))
             {
-                System.Diagnostics.Process.Start(reportPath);
+                helper.OpenWithDefaultProgram(reportPath);
             }
             else
             {

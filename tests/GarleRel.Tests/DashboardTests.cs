@@ -146,27 +146,27 @@ namespace GarleRel.Tests
             Assert.False(Get<LinkLabel>(dashboard, "lbFailedReport").Visible);
         }
 
-        // Mono 6.8 cannot hand a document or URL to the desktop (Process.Start with shell execute
-        // throws), so these tests check what the links write, not that it was opened.
         [Fact]
-        public void ReportLinks_WriteTheListsUnderDocuments()
+        public void ReportLinks_WriteAndOpenTheListsUnderDocuments()
         {
             GeneralSettings dashboard = Dashboard();
             Program.ignoreFileList.Add("/tmp/failed.pdf");
             Program.ocredBatch.Add("/tmp/done.pdf");
-            string date = DateTime.Today.ToString("yyyyMMMdd");
+            string failed = Path.Combine(Documents, "OCR_failed_List_" + DateTime.Today.ToString("yyyyMMMdd") + ".txt");
+            string history = Path.Combine(Documents, "OCR_History_" + DateTime.Today.ToString("yyyyMMMdd") + ".txt");
 
-            Record.Exception(() => Raise(dashboard, "lbFailedReport_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null)));
-            Record.Exception(() => Raise(dashboard, "OCRHistory_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null)));
-
-            Assert.Equal(new[] { "/tmp/failed.pdf" }, File.ReadAllLines(Path.Combine(Documents, "OCR_failed_List_" + date + ".txt")));
-            Assert.Equal(new[] { "/tmp/done.pdf" }, File.ReadAllLines(Path.Combine(Documents, "OCR_History_" + date + ".txt")));
+            Raise(dashboard, "lbFailedReport_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(new[] { failed }, Opened(1));
+            Raise(dashboard, "OCRHistory_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(new[] { failed, history }, Opened(2));
+            Assert.Equal(new[] { "/tmp/failed.pdf" }, File.ReadAllLines(failed));
+            Assert.Equal(new[] { "/tmp/done.pdf" }, File.ReadAllLines(history));
 
             // Without the Documents folder no report is written, and the links only notify.
             Directory.Delete(Documents, true);
             Raise(dashboard, "lbFailedReport_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null));
             Raise(dashboard, "OCRHistory_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null));
-            Assert.False(Directory.Exists(Documents));
+            Assert.Equal(2, Opened(3).Length);
         }
 
         [Fact]
@@ -195,6 +195,14 @@ namespace GarleRel.Tests
             Assert.False(helper.isLicenceActivated());
             Assert.True(trial.Visible);
             Assert.Equal(Program.TrialText, trial.Text);
+        }
+
+        [Fact]
+        public void VendorLogo_OpensTheVendorPage()
+        {
+            GeneralSettings dashboard = Dashboard();
+            Raise(dashboard, "pictureBox1_Click", dashboard, EventArgs.Empty);
+            Assert.Equal(new[] { "https://www.vendor.example/?source=OCRsoftware" }, Opened(1));
         }
     }
 }

@@ -80,11 +80,14 @@ namespace GarleRel.Tests
             Assert.False(File.Exists(old));
             Assert.True(File.Exists(today));
 
-            // The Log Files link with no log folder only notifies.
-            Directory.Delete(Documents, true);
+            // The Log Files link opens the folder and today's log, or only notifies.
             Program.settings = new Settings();
             GeneralSettings dashboard = Program.settings.generalSettings;
             Raise(dashboard, "linkLabel1_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(new[] { Documents, today }, Opened(2));
+            Directory.Delete(Documents, true);
+            Raise(dashboard, "linkLabel1_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null));
+            Assert.Equal(2, Opened(3).Length);
         }
 
         [Fact]

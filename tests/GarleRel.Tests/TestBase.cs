@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -19,6 +20,15 @@ namespace GarleRel.Tests
         protected static readonly string AppData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GarleRel");
         protected static readonly string Documents = Program.defaultlogFolderPath;
         protected static readonly string Magic = Path.Combine(Root, "magic");
+        private static readonly string OpenedList = Path.Combine(Root, "opened.txt");
+
+        static TestBase()
+        {
+            string opener = Path.Combine(Root, "bin", "xdg-open");
+            Directory.CreateDirectory(Path.GetDirectoryName(opener));
+            File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" >> " + OpenedList + "\n");
+            Process.Start("chmod", "+x " + opener).WaitForExit();
+        }
 
         protected TestBase()
         {
@@ -26,6 +36,7 @@ namespace GarleRel.Tests
             {
                 throw new InvalidOperationException("HOME and XDG_CONFIG_HOME must lie under " + Root + " (test.runsettings)");
             }
+            File.Delete(OpenedList);
             foreach (string dir in new[] { AppData, Documents, Magic })
             {
                 if (Directory.Exists(dir))
@@ -65,6 +76,16 @@ namespace GarleRel.Tests
             change(setting);
             setting.UpdateRow(setting);
             setting.UpdateRunninMode(setting);
+        }
+
+        // What the program handed to xdg-open, once that many have arrived.
+        protected static string[] Opened(int count)
+        {
+            for (int wait = 0; wait < 50 && (!File.Exists(OpenedList) || File.ReadAllLines(OpenedList).Length < count); wait++)
+            {
+                System.Threading.Thread.Sleep(100);
+            }
+            return File.Exists(OpenedList) ? File.ReadAllLines(OpenedList) : new string[0];
         }
 
         protected static string Data(string name)
