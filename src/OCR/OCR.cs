@@ -85,6 +85,8 @@ namespace GarleRel.OCR
                 {
                     helper.DeleteFile(path);
                 }
+                // A searchable PDF made earlier, before the history was cleared, is replaced.
+                helper.DeleteFile(output);
                 File.Move(outputBase + ".pdf", output);
                 helper.MoveOriginalFileIfEnabled(path, output);
 

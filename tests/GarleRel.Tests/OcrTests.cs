@@ -50,6 +50,13 @@ namespace GarleRel.Tests
             DateTime written = File.GetLastWriteTime(Path.Combine(Magic, "scanned.pdf"));
             Tick();
             Assert.Equal(written, File.GetLastWriteTime(Path.Combine(Magic, "scanned.pdf")));
+
+            // Once the history is cleared the image is OCRed again, replacing its searchable PDF.
+            Program.ocredBatch.Clear();
+            helper.clearOcredFiles();
+            Tick();
+            Assert.Empty(Program.ignoreFileList);
+            Assert.Contains("Magic", Text(Path.Combine(Magic, "hello.pdf")));
         }
 
         [Fact]
