@@ -84,7 +84,8 @@ namespace GarleRel.Tests
             Program.settings = new Settings();
             GeneralSettings dashboard = Program.settings.generalSettings;
             Raise(dashboard, "linkLabel1_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null));
-            Assert.Equal(new[] { Documents, today }, Opened(2));
+            // The two xdg-open processes run side by side, so either may be recorded first.
+            Assert.Equal(new[] { Documents, today }, Opened(2).OrderBy(opened => opened.Length));
             Directory.Delete(Documents, true);
             Raise(dashboard, "linkLabel1_LinkClicked", dashboard, new LinkLabelLinkClickedEventArgs(null));
             Assert.Equal(2, Opened(3).Length);
