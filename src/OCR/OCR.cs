@@ -70,13 +70,22 @@ namespace GarleRel.OCR
                     foreach (string pagePath in pages)
                     {
                         using (Pix pix = Pix.LoadFromFile(pagePath))
-                        using (Page page = engine.Process(pix))
                         {
-                            if (!String.IsNullOrWhiteSpace(page.GetText()))
+                            // A rendered PDF page takes the resolution it was rendered at, which
+                            // Mono does not write into the PNG; an image keeps its own.
+                            if (isPDF)
                             {
-                                cannotDetectText = false;
+                                pix.XRes = 300;
+                                pix.YRes = 300;
                             }
-                            renderer.AddPage(page);
+                            using (Page page = engine.Process(pix))
+                            {
+                                if (!String.IsNullOrWhiteSpace(page.GetText()))
+                                {
+                                    cannotDetectText = false;
+                                }
+                                renderer.AddPage(page);
+                            }
                         }
                     }
                 }

@@ -19,6 +19,15 @@ namespace GarleRel.Tests
             }
         }
 
+        private static System.Drawing.Size PageSize(string pdf)
+        {
+            using (PdfDocument doc = PdfDocument.Load(pdf))
+            using (System.Drawing.Image page = doc.Render(0, 72, 72, true))
+            {
+                return page.Size;
+            }
+        }
+
         private static string Report()
         {
             return File.ReadAllText(Directory.GetFiles(Magic, "GarleRel_Status_Report_*.txt").Single());
@@ -37,6 +46,11 @@ namespace GarleRel.Tests
             new Folder().saveNewRow(new Folder { FolderName = Magic });
 
             Tick();
+
+            // The searchable PDF keeps the scan's page size.
+            System.Drawing.Size scanned = PageSize(Data("scanned.pdf")), searchable = PageSize(Path.Combine(Magic, "scanned.pdf"));
+            Assert.InRange(searchable.Width, scanned.Width - 2, scanned.Width + 2);
+            Assert.InRange(searchable.Height, scanned.Height - 2, scanned.Height + 2);
 
             Assert.Contains("Magic", Text(Path.Combine(Magic, "hello.pdf")));
             Assert.Contains("Invoice", Text(Path.Combine(Magic, "scanned.pdf")));
