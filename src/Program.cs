@@ -43,12 +43,26 @@ namespace GarleRel
             ni.Icon = SystemIcons.Application;
             ni.Text = ProductName;
             ni.Visible = true;
+            ni.DoubleClick += (sender, e) => ShowSettings();
+            ni.ContextMenu = new ContextMenu(new[] { new MenuItem("Exit", (sender, e) => Application.Exit()) });
 
-            settings = new Settings();
+            ShowSettings();
             timer.Elapsed += TimerHandler.TimerElapsed;
             helper.StartTimers();
-            Application.Run(settings);
+            // The program lives in the tray; closing the window leaves it running.
+            Application.Run();
             ni.Visible = false;
+        }
+
+        // A closed window is replaced by a new one, whose dashboard shows the files that failed since.
+        internal static void ShowSettings()
+        {
+            if (settings == null || settings.IsDisposed)
+            {
+                settings = new Settings();
+            }
+            settings.Show();
+            settings.Activate();
         }
 
         // The OCR engine's native libraries need the Visual C++ x86 runtime on Windows.

@@ -14,8 +14,8 @@ namespace GarleRel.Tests
     {
         private GeneralSettings Dashboard()
         {
-            Program.settings = new Settings();
-            Program.settings.Show();
+            // As the tray icon's double-click shows it.
+            Program.ShowSettings();
             return Program.settings.generalSettings;
         }
 
@@ -129,10 +129,10 @@ namespace GarleRel.Tests
         }
 
         [Fact]
-        public void RetryFailed_ShownWhenFilesFailed_EmptiesTheIgnoreList()
+        public void RetryFailed_ShownOnTheWindowReopenedAfterAFailure_EmptiesTheIgnoreList()
         {
             Assert.False(Get<Button>(Dashboard(), "RetryFailed").Visible);
-            Program.settings.Dispose();
+            Program.settings.Close();
 
             Program.ignoreFileList.Add(Path.Combine(Magic, "broken.pdf"));
             GeneralSettings dashboard = Dashboard();
