@@ -14,23 +14,23 @@ namespace GarleRel.Timers
         //Checks whether OCR can run and gets OCR done for the images in the watched folders
         public static void TimerElapsed(object sender, ElapsedEventArgs e)
         {
+            // Timers are stopped before anything else so a tick that arrives during a long run
+            // cannot start a second pass; every exit path below restarts them unless the user
+            // stopped the service.
+            helper.StopTimers();
+            // A run already in progress makes this tick back off and only restart the timer,
+            // so folder passes never overlap; the running pass alone clears its flag.
+            if (Program.isTimerRunning)
+            {
+                if (!Program.isManuallyStopped)
+                {
+                    helper.StartTimers();
+                }
+                return;
+            }
             try
             {
 
-                // Timers are stopped before anything else so a tick that arrives during a long run
-                // cannot start a second pass; every exit path below restarts them unless the user
-                // stopped the service.
-                helper.StopTimers();
-                // A run already in progress makes this tick back off and only restart the timer,
-                // so folder passes never overlap.
-                if (Program.isTimerRunning)
-                {
-                    if (!Program.isManuallyStopped)
-                    {
-                        helper.StartTimers();
-                    }
-                    return;
-                }
                 Program.isTimerRunning = true;
                 // The list of already processed files is reloaded each tick and written back after
                 // each folder pass.
