@@ -7,7 +7,7 @@ CREATE TABLE Folder (
     SubFolders BIT NOT NULL DEFAULT 0
 );
 
-CREATE TABLE Languages (
+CREATE TABLE Language (
     Id INTEGER PRIMARY KEY AUTOINCREMENT,
     LangCode TEXT,
     Language TEXT,
@@ -32,8 +32,8 @@ CREATE TABLE UserSettings (
     LogFolderPath TEXT
 );
 
-INSERT INTO Languages (LangCode, Language, Selected) VALUES ('eng', 'English', 1);
-INSERT INTO Languages (LangCode, Language, Selected) VALUES ('deu', 'German', 0);
+INSERT INTO Language (LangCode, Language, Selected) VALUES ('eng', 'English', 1);
+INSERT INTO Language (LangCode, Language, Selected) VALUES ('deu', 'German', 0);
 
 -- IdleTime is in milliseconds; StartTime and EndTime are "yyyy-MM-dd HH:mm".
 INSERT INTO UserSettings (KeepOriginalOptions, KeepOriginalSubOptions, MoveOriginalFolderPath, Prefix, Postfix, OCRFileType,

@@ -6,7 +6,7 @@ using System.Data.Linq.Mapping;
 
 namespace GarleRel.DAL
 {
-    [Table(Name = "Language")]
+    [System.ComponentModel.DataAnnotations.Schema.Table("Language")]
     public class Languages
     {
         [Key]
