@@ -17,7 +17,7 @@ namespace GarleRel
         // The registry value that the Visual C++ x86 runtime's installer writes.
         public static string VCRuntimeKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\WOW6432Node\Microsoft\VisualStudio\14.0\VC\Runtimes\x86";
 
-        // Lower-case paths: files that failed, files already OCRed, files being OCRed.
+        // Paths: files that failed, files already OCRed, files being OCRed.
         public static List<string> ignoreFileList = new List<string>();
         public static List<string> ocredBatch = new List<string>();
         public static List<string> inprogressFiles = new List<string>();

@@ -535,9 +535,9 @@ namespace GarleRel.Helpers
             List<FileInf> files = new List<FileInf>();
             foreach (string fileType in getAllowedFileTypes())
             {
-                // Paths are compared in lower case, so the processed and ignore lists must hold
-                // lower-case paths to match.
-                files.AddRange(fileNameList.Where(x => x.Extension.ToLower() == fileType.ToLower() && !Program.ocredBatch.Contains(x.FullName.ToLower()) && !Program.ignoreFileList.Contains(x.FullName.ToLower())).ToList());
+                // Paths are compared ignoring case; the processed and ignore lists hold them as
+                // found, so that the processed list's existence check also holds on Linux.
+                files.AddRange(fileNameList.Where(x => x.Extension.ToLower() == fileType.ToLower() && !Program.ocredBatch.Contains(x.FullName, StringComparer.OrdinalIgnoreCase) && !Program.ignoreFileList.Contains(x.FullName, StringComparer.OrdinalIgnoreCase)).ToList());
             }
 
             // Newest files first, so recent scans are processed before older ones.

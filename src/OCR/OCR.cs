@@ -22,7 +22,7 @@ namespace GarleRel.OCR
                 // A PDF that already has text needs no OCR; it is only recorded as processed.
                 if (isPDF && !helper.IsAScannedPdf(path))
                 {
-                    Program.ocredBatch.Add(path.ToLower());
+                    Program.ocredBatch.Add(path);
                     return;
                 }
 
@@ -100,15 +100,15 @@ namespace GarleRel.OCR
                 helper.MoveOriginalFileIfEnabled(path, output);
 
                 helper.WriteOCRReport(path, true, cannotDetectText);
-                Program.ocredBatch.Add(output.ToLower());
-                Program.ocredBatch.Add(path.ToLower());
+                Program.ocredBatch.Add(output);
+                Program.ocredBatch.Add(path);
                 helper.AddToolstrip("OCR completed: " + path);
                 helper.LogMessage("OCR completed : " + path + " -> " + output);
             }
             catch (Exception)
             {
                 // A failed file is not tried again until the user presses Retry Failed.
-                Program.ignoreFileList.Add(path.ToLower());
+                Program.ignoreFileList.Add(path);
                 helper.WriteOCRReport(path, false);
                 throw;
             }

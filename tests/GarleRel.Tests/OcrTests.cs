@@ -41,7 +41,8 @@ namespace GarleRel.Tests
         [Fact]
         public void Tick_TurnsScansInAMagicFolderIntoSearchablePdfs()
         {
-            File.Copy(Data("hello.png"), Path.Combine(Magic, "hello.png"));
+            // A name in capitals is kept on the processed list as found.
+            File.Copy(Data("hello.png"), Path.Combine(Magic, "Hello.png"));
             File.Copy(Data("scanned.pdf"), Path.Combine(Magic, "scanned.pdf"));
             new Folder().saveNewRow(new Folder { FolderName = Magic });
 
@@ -52,25 +53,26 @@ namespace GarleRel.Tests
             Assert.InRange(searchable.Width, scanned.Width - 2, scanned.Width + 2);
             Assert.InRange(searchable.Height, scanned.Height - 2, scanned.Height + 2);
 
-            Assert.Contains("Magic", Text(Path.Combine(Magic, "hello.pdf")));
+            Assert.Contains("Magic", Text(Path.Combine(Magic, "Hello.pdf")));
             Assert.Contains("Invoice", Text(Path.Combine(Magic, "scanned.pdf")));
-            Assert.True(File.Exists(Path.Combine(Magic, "hello.png")));
+            Assert.True(File.Exists(Path.Combine(Magic, "Hello.png")));
             Assert.Equal(2, Report().Split('\n').Count(line => line.Contains("OCR SUCCESS")));
             string[] processed = File.ReadAllLines(Path.Combine(AppData, "OcredFiles.txt"));
-            Assert.Contains(Path.Combine(Magic, "hello.pdf"), processed);
+            Assert.Contains(Path.Combine(Magic, "Hello.pdf"), processed);
             Assert.Contains(Path.Combine(Magic, "scanned.pdf"), processed);
 
             // A later tick finds nothing new.
-            DateTime written = File.GetLastWriteTime(Path.Combine(Magic, "scanned.pdf"));
+            DateTime written = File.GetLastWriteTime(Path.Combine(Magic, "scanned.pdf")), image = File.GetLastWriteTime(Path.Combine(Magic, "Hello.pdf"));
             Tick();
             Assert.Equal(written, File.GetLastWriteTime(Path.Combine(Magic, "scanned.pdf")));
+            Assert.Equal(image, File.GetLastWriteTime(Path.Combine(Magic, "Hello.pdf")));
 
             // Once the history is cleared the image is OCRed again, replacing its searchable PDF.
             Program.ocredBatch.Clear();
             helper.clearOcredFiles();
             Tick();
             Assert.Empty(Program.ignoreFileList);
-            Assert.Contains("Magic", Text(Path.Combine(Magic, "hello.pdf")));
+            Assert.Contains("Magic", Text(Path.Combine(Magic, "Hello.pdf")));
         }
 
         [Fact]
@@ -98,7 +100,7 @@ namespace GarleRel.Tests
         }
 
         [Fact]
-        public void Tick_LeavesLockedFilesForALaterTick()
+        public void Tick_LeavesLockedFilesForALaterTick_AndBacksOffWhileAPassRuns()
         {
             File.Copy(Data("hello.png"), Path.Combine(Magic, "hello.png"));
             new Folder().saveNewRow(new Folder { FolderName = Magic });
@@ -108,6 +110,12 @@ namespace GarleRel.Tests
                 Tick();
             }
             Assert.False(File.Exists(Path.Combine(Magic, "hello.pdf")));
+
+            // A tick during a running pass leaves that pass's flag set, so the next tick backs off too.
+            Program.isTimerRunning = true;
+            Tick();
+            Assert.True(Program.isTimerRunning);
+            Program.isTimerRunning = false;
 
             Tick();
             Assert.True(File.Exists(Path.Combine(Magic, "hello.pdf")));
