@@ -351,7 +351,7 @@ namespace GarleRel.Helpers
             {
                 if (!retry)
                 {
-                    clearOcredFiles(true);
+                    return clearOcredFiles(true);
                 }
                 if (retry)
                 {

@@ -156,6 +156,9 @@ namespace GarleRel.UserContros
 
         }
 
+        // One strike-out font serves every cell of a missing folder.
+        private Font missingFolderFont;
+
         private void dgFolderList_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             // Row index -1 is the column header row, which holds no folder value.
@@ -169,7 +172,7 @@ namespace GarleRel.UserContros
                 if (!Directory.Exists(folderName))
                 {
                     e.CellStyle.ForeColor = Color.Red;
-                    e.CellStyle.Font = new Font(this.Font, System.Drawing.FontStyle.Strikeout);
+                    e.CellStyle.Font = missingFolderFont ?? (missingFolderFont = new Font(this.Font, System.Drawing.FontStyle.Strikeout));
                     dgv.Rows[e.RowIndex].Cells[this.colFolder.Index].ToolTipText = "Folder does not exist : " + folderName;  
                 }
                 
