@@ -77,8 +77,7 @@ namespace GarleRel.Timers
             catch (Exception exc)
             {
                 helper.AddToolstrip("OCR failed: " + exc.Message);
-                var w = exc.Message;
-                helper.LogMessage("OCR Error : "+w+" "+exc.Message);
+                helper.LogMessage("OCR Error : " + exc.Message + " " + exc.Message);
             }
             finally
             {
@@ -137,8 +136,7 @@ namespace GarleRel.Timers
                             catch (Exception exc)
                             {
                                 helper.AddToolstrip("OCR failed: " + ff.FullName);
-                                var w = exc.Message;
-                                helper.LogMessage("OCR Error : " + w + " " + exc.Message);
+                                helper.LogMessage("OCR Error : " + exc.Message + " " + exc.Message);
                             }
                         }
                         else

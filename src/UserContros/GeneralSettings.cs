@@ -126,7 +126,6 @@ namespace GarleRel.UserContros
                 if (MessageBox.Show("Do you really want to remove this folder from the list of Magic Folders?", "Delete Confirmation", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
                     object id = dgv["Id", e.RowIndex].Value;
-                    object folderName = dgv["colFolder", e.RowIndex].Value;
 
                     // The stored row is deleted first. Only then is the grid row removed directly,
                     // without a full rebind.
